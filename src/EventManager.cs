@@ -1,0 +1,4 @@
+using UnityEngine;
+
+//事件回调
+public delegate void EventCallback(object param);
