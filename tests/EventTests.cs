@@ -4,15 +4,15 @@ using ZFrameWork;
 
 public class EventTests
 {
-    [Theory]
-    [InlineData("sendEvent 10001 level=3 mode=", "level", "3", "mode")]
-    [InlineData("sendEvent 10001 unparam=0")]
-    public void TheFlatListBecomesTheEventMap(string sent, params string[] param)
+    [Fact]
+    public void TheFlatListBecomesTheEventMap()
     {
         SdkManager sdk = Host.Start(true);
 
-        Assert.Contains(sent, Host.Output(() => sdk.SendEvent("10001", param)));
-        Assert.Throws<ArgumentException>(() => Host.Output(() => sdk.SendEvent("10001", new[] { "a", "1", "a" })));
+        Assert.Contains("sendEvent 10001 level=3 mode=\n",
+            Host.Output(() => sdk.SendEvent("10001", new[] { "level", "3", "mode" })));
+        Assert.Contains("sendEvent 10002 unparam=0\n", Host.Output(() => sdk.SendEvent("10002", new string[0])));
+        Assert.Throws<ArgumentException>(() => Host.Output(() => sdk.SendEvent("10003", new[] { "a", "1", "a" })));
     }
 
     [Fact]
