@@ -130,7 +130,7 @@ namespace ZFrameWork
         public EventHandler followFriendHandler;
 
         private string AppID = "YOUR_WECHAT_APP_ID";
-        private string SetAppSecret = "YOUR_WECHAT_APP_SECRET";
+        private string WechatAppSecret = "YOUR_WECHAT_APP_SECRET";
         /// <summary>
         /// Set by BindWechat and cleared only after a successful user-info response. A failure or
         /// cancel leaves it set.
@@ -532,7 +532,7 @@ namespace ZFrameWork
             devInfo.wechat = new WeChat();
 
             devInfo.wechat.AppId = AppID;
-            devInfo.wechat.AppSecret = SetAppSecret;
+            devInfo.wechat.AppSecret = WechatAppSecret;
 
             // 传入各个平台的设置信息
             Type setType = devInfo.GetType();
