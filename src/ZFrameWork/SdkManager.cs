@@ -228,8 +228,7 @@ namespace ZFrameWork
         /// </summary>
         private string GetFakeIMEI()
         {
-            string IMEIConst = HttpApiHelps.randomChat() + DateUtil.GetTimeStamp(false);
-            return IMEIConst;
+            return HttpApiHelps.randomChat() + DateUtil.GetTimeStamp(false);
         }
 
         // 获取手机唯一标识
