@@ -52,7 +52,7 @@ namespace ZFrameWork
         List<string> hippoBannerIds = new List<string>();
         List<string> hippoNativeExpressIds = new List<string>();
         List<string> hippoInterstitialIds = new List<string>();
-        List<string> hippoFullScreen = new List<string>();
+        List<string> hippoFullScreenIds = new List<string>();
 
         private bool isAdsInited = false;
 
@@ -277,7 +277,7 @@ namespace ZFrameWork
             hippoBannerIds = new List<string>() { AD_BANNER };
             hippoNativeExpressIds = new List<string> { AD_NATIVEEXPRESS };
             hippoInterstitialIds = new List<string> { AD_INTERSTITIAL };
-            hippoFullScreen = new List<string> { AD_FULLSCREEN };
+            hippoFullScreenIds = new List<string> { AD_FULLSCREEN };
             LogHelper.Log("欢迎使用HippoAdSDK");
             HippoSDKAndroid.logMode();
             HippoSDKAndroid.setUserId(GlobalSettings.Instance.Connection.UserId);
@@ -302,7 +302,7 @@ namespace ZFrameWork
 
             HippoSDKAndroid.initRewardedVideoAd(hippoRewardVideoIds.ToArray());
             HippoSDKAndroid.initBannerAd(hippoBannerIds.ToArray());
-            HippoSDKAndroid.initFullScreenVideoAd(hippoFullScreen.ToArray());
+            HippoSDKAndroid.initFullScreenVideoAd(hippoFullScreenIds.ToArray());
 
             HippoNativeExpressStyle nativeStyle = new HippoNativeExpressStyle();
              
