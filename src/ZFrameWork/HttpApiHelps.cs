@@ -9,7 +9,7 @@ namespace ZFrameWork
         /// <summary>
         /// 随机字符串: eight random letters and digits.
         /// </summary>
-        public static string randomChat()
+        public static string randomChars()
         {
             char[] result = new char[8];
             for (int i = 0; i < result.Length; i++)

@@ -224,11 +224,11 @@ namespace ZFrameWork
         }
 
         /// <summary>
-        /// Fallback id made of HttpApiHelps.randomChat() followed by DateUtil.GetTimeStamp(false).
+        /// Fallback id made of HttpApiHelps.randomChars() followed by DateUtil.GetTimeStamp(false).
         /// </summary>
         private string GetFakeIMEI()
         {
-            return HttpApiHelps.randomChat() + DateUtil.GetTimeStamp(false);
+            return HttpApiHelps.randomChars() + DateUtil.GetTimeStamp(false);
         }
 
         // 获取手机唯一标识
@@ -643,9 +643,9 @@ namespace ZFrameWork
                 LogHelper.Log("保存到本地成功");
             };
             // IsFinished is reset before the download starts. This coroutine ends immediately, and
-            // the outcome arrives through callback via DowdLoad.
+            // the outcome arrives through callback via Download.
             IManager<WWWTools>.Instance.IsFinished = false;
-            StartCoroutine(IManager<WWWTools>.Instance.DowdLoad(headImageUrl, action, callback));
+            StartCoroutine(IManager<WWWTools>.Instance.Download(headImageUrl, action, callback));
             yield break;
         }
 

@@ -10,14 +10,14 @@ namespace ZFrameWork
     public class WWWTools
     {
         /// <summary>
-        /// True once the last DowdLoad has ended.
+        /// True once the last Download has ended.
         /// </summary>
         public bool IsFinished;
 
         /// <summary>
         /// Fetches url; on success onBytes(bytes) then callback(true), on an error callback(false).
         /// </summary>
-        public IEnumerator DowdLoad(string url, Action<byte[]> onBytes, Action<bool> callback)
+        public IEnumerator Download(string url, Action<byte[]> onBytes, Action<bool> callback)
         {
             WWW www = new WWW(url);
             yield return www;
